@@ -188,7 +188,7 @@ public class Application
     {
         Description = "7Zip archive",
         eMimeType = eMimeType.z7z,
-        Mimetype = "application/z-7x-compressed",
+        Mimetype = "application/x-7z-compressed",
         Extensions =
         {
             "7z",

@@ -96,9 +96,9 @@ public class FileCommand
             {
                 encoding = System.Text.Encoding.GetEncoding(28591); // iso-8859-1
             }
-            else if (mimetypestr.StartsWith("non-iso extended-ascii text", StringComparison.OrdinalIgnoreCase))
+            else if (mimetypestr.IndexOf("unknown-8bit", StringComparison.OrdinalIgnoreCase) >= 0)
             {
-                encoding = System.Text.Encoding.GetEncoding(1252);
+                encoding = CodePagesEncodingProvider.Instance.GetEncoding(1252)!;
             }
             else if (mimetypestr.StartsWith("ascii text", StringComparison.OrdinalIgnoreCase))
             {

@@ -158,9 +158,8 @@ public class MimetypeDetectionHelper
         }
 
 
-        // Normalize only runs here with an empty command string, so it just repeats the extension
-        // lookup.
-        if (string.IsNullOrEmpty(fetchMimetypeStr) && AllowDetectionByFilename && matchingMimetype == null)
+        // Coarse command answers (office, plain text, zip) are resolved by the extension.
+        if (!string.IsNullOrEmpty(fetchMimetypeStr) && AllowDetectionByFilename && matchingMimetype == null)
         {   
                 matchingMimetype = Normalize(fetchMimetypeStr, fi);
         }
@@ -186,9 +185,8 @@ public class MimetypeDetectionHelper
         var buffer = new byte[maxMimetypeByteLength];
         using (var fs = fi.OpenRead())
         {
-            // ReadExactly throws on files shorter than that length, even when a shorter signature
-            // would match.
-            fs.ReadExactly(buffer, 0, maxMimetypeByteLength);
+            // A shorter file leaves zeros at the end, which end no signature.
+            fs.ReadAtLeast(buffer, maxMimetypeByteLength, throwOnEndOfStream: false);
         }
 
         // When nothing matches, the default pair gives a null value.
@@ -241,7 +239,7 @@ public class MimetypeDetectionHelper
                 return TaglibFiletypeMimetype.TryGetValue(ftypeType, out var match)
                     ? match.Mimetype
                     : TaglibstringMimetype.TryGetValue(taglibfile.MimeType, out var stringMatch)
-                        ? stringMatch.Mimetype
+                        ? stringMatch?.Mimetype
                         : taglibfile.MimeType;
             }
         }

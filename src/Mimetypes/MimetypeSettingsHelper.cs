@@ -19,10 +19,17 @@ public class MimetypeSettingsHelper : SettingsHelperBase
     }
 
     /// <summary>
-    /// The default is a home-relative path and is used as given to find file.exe on Windows.
+    /// The default is a home-relative path; a leading "~" is expanded to the user's home folder,
+    /// which Windows does not do itself, to find file.exe there.
     /// </summary>
     [ConfigurationSetting(AppSetting = "CygwinPath", DefaultValue = "~/bin/cygwin/bin")]
-    public string CygwinPath { get; protected set; }
+    public string CygwinPath
+    {
+        get;
+        protected set => field = value.StartsWith('~')
+            ? Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + value.Substring(1)
+            : value;
+    }
 
     /// <summary>
     /// Built with the private constructor, so no configuration is bound.

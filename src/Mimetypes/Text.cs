@@ -74,7 +74,7 @@ public class Text
     };
 
     /// <summary>
-    /// "cpp" belongs to this C entry, while "h" and "c++" belong to the C++ entry.
+    /// "h", "cpp" and "c++" belong to the C++ entry.
     /// </summary>
     public static FileType CSrc = new FileType()
     {
@@ -84,7 +84,6 @@ public class Text
         Extensions =
         {
             "c",
-            "cpp",
         },
     };
 
@@ -96,6 +95,7 @@ public class Text
         Extensions =
         {
             "h",
+            "cpp",
             "c++",
         },
     };

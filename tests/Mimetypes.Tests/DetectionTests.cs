@@ -14,6 +14,9 @@ public class DetectionTests : TestFiles
         Assert.Same(Image.Png, Helper.FindMimetype(Png()));
         Assert.Same(Text.Csv, Helper.FindMimetype(WriteText("data.csv", Csv)));
         Assert.Same(Audio.Mpeg, Helper.FindMimetype(Mp3()));
+        byte[] emptyZip = new byte[22];
+        "PK\x05\x06"u8.CopyTo(emptyZip);
+        Assert.Same(Application.MSWord2007, Helper.FindMimetype(Write("report.docx", emptyZip)));
         Assert.Throws<FileNotFoundException>(() => Helper.FindMimetype(Missing()));
     }
 
@@ -53,6 +56,7 @@ public class DetectionTests : TestFiles
     {
         Assert.Equal(Encoding.UTF8.CodePage, Helper.DetectEncoding(WriteText("utf8.txt", "café crème\n")).CodePage);
         Assert.Equal(28591, Helper.DetectEncoding(WriteText("latin1.txt", "café crème\n", Encoding.Latin1)).CodePage);
+        Assert.Equal(1252, Helper.DetectEncoding(WriteText("cp1252.txt", "5 € café\n", CodePagesEncodingProvider.Instance.GetEncoding(1252))).CodePage);
     }
 
     [Fact]

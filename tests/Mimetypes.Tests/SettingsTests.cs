@@ -20,6 +20,7 @@ public class SettingsTests
         var unset = HelperWith(new() { ["Other:CygwinPath"] = "/elsewhere" });
 
         Assert.Equal("/opt/cygwin/bin", configured.FileCommand.WindowsCygwinBinPathStorage);
-        Assert.Equal("~/bin/cygwin/bin", unset.FileCommand.WindowsCygwinBinPathStorage);
+        Assert.Equal(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "bin", "cygwin", "bin"),
+            Path.GetFullPath(unset.FileCommand.WindowsCygwinBinPathStorage!));
     }
 }
