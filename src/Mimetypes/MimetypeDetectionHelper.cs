@@ -204,9 +204,9 @@ public class MimetypeDetectionHelper
             TagLib.File? taglibfile = TagLib.File.Create(fi.FullName);
             if (taglibfile != null)
             {
-                Type ftypeType = taglibfile.GetType();
+                Type taglibType = taglibfile.GetType();
                 // The exact TagLib class is checked first, then the mime string TagLib reports.
-                return TaglibFiletypeMimetype.TryGetValue(ftypeType, out var match)
+                return TaglibFiletypeMimetype.TryGetValue(taglibType, out var match)
                     ? match
                     : TaglibstringMimetype.TryGetValue(taglibfile.MimeType, out var stringMatch)
                         ? stringMatch
@@ -235,8 +235,8 @@ public class MimetypeDetectionHelper
             TagLib.File? taglibfile = TagLib.File.Create(fi.FullName);
             if (taglibfile != null)
             {
-                Type ftypeType = taglibfile.GetType();
-                return TaglibFiletypeMimetype.TryGetValue(ftypeType, out var match)
+                Type taglibType = taglibfile.GetType();
+                return TaglibFiletypeMimetype.TryGetValue(taglibType, out var match)
                     ? match.Mimetype
                     : TaglibstringMimetype.TryGetValue(taglibfile.MimeType, out var stringMatch)
                         ? stringMatch?.Mimetype
@@ -285,12 +285,12 @@ public class MimetypeDetectionHelper
     /// </summary>
     public virtual FileType FindMimetypeByExtension(string filename)
     {
-        string? tmpStr = Path.GetExtension(filename);
-        if (tmpStr != null && !string.IsNullOrEmpty(tmpStr))
+        string? extension = Path.GetExtension(filename);
+        if (extension != null && !string.IsNullOrEmpty(extension))
         {
-            if (tmpStr.StartsWith('.'))
-                tmpStr = tmpStr.Substring(1);
-            return MimetypeList.FirstOrDefault(fileType => fileType.MatchesExtension(tmpStr));
+            if (extension.StartsWith('.'))
+                extension = extension.Substring(1);
+            return MimetypeList.FirstOrDefault(fileType => fileType.MatchesExtension(extension));
         }
 
         return null;
