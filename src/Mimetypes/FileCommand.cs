@@ -94,7 +94,7 @@ public class FileCommand
             }
             else if (mimetypestr.IndexOf("iso-8859", StringComparison.OrdinalIgnoreCase) >= 0)
             {
-                encoding = System.Text.Encoding.GetEncoding(28591); // iso-8859-1
+                encoding = System.Text.Encoding.Latin1;
             }
             else if (mimetypestr.IndexOf("unknown-8bit", StringComparison.OrdinalIgnoreCase) >= 0)
             {
