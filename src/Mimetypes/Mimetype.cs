@@ -92,12 +92,12 @@ namespace QuaraNo.Common.Mimetypes
         AudioFlac,
         AudioWAV,
 
-        /// <summary>
-        /// Unknown is last, so it always has the highest value.
-        /// </summary>
         rfc822,
 
         // Others
+        /// <summary>
+        /// Unknown is last, so it always has the highest value.
+        /// </summary>
         Unknown
     }
 }
